@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds a Settings reference set in the Inspector; Start does nothing.
+/// Applies the stored quality level through the Settings reference set in the Inspector.
 /// </summary>
 public class SetGPU : MonoBehaviour 
 {
@@ -9,5 +9,6 @@ public class SetGPU : MonoBehaviour
     // Use this for initialization
     void Start () 
     {
+        settings.SetQualityGPU();
     }
 }

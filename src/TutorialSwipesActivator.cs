@@ -7,7 +7,7 @@ public class TutorialSwipesActivator : MonoBehaviour {
 	{
         ControllerType type = Settings.GetControllerType();
         // Hides this hint unless swipe controls are the chosen input method.
-        if (type != ControllerType.swiper) {
+        if (type != ControllerType.swipes) {
             gameObject.SetActive(false);
         }
 	}

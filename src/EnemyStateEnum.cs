@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a fighter is attacking (Hit) or not (Calm).
+/// </summary>
+public enum EnemyStateEnum
+{
+    Calm,
+    Hit
+}
