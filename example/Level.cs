@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -9,7 +10,7 @@ public class Level
 {
     public const float Step = 1f / 60f;
 
-    public GameObject camera, player, katana, bip, hud, specialButtons, silentKillButton, pointer, defeat, noob, ball, exitNotice;
+    public GameObject blood, camera, player, katana, bip, hud, specialButtons, silentKillButton, pointer, defeat, noob, ball, exitNotice;
     public CameraFX cameraFX;
     public Settings settings;
     public MyCharecterController controller;
@@ -34,7 +35,7 @@ public class Level
     public EreikiController ereiki;
     public Fader fader;
     public LevelCompleate exit;
-    public Foe[] enemies;
+    public List<Foe> enemies = new List<Foe>();
 
     /// <summary>How a punch and a kick carry the limb forward, and a kick up to the body.</summary>
     public static readonly Vector3 Punch = new Vector3(0f, 0f, 0.8f), Kick = new Vector3(0f, 0.9f, 0.8f);
@@ -66,13 +67,10 @@ public class Level
         l.BuildPlayer();
         l.BuildHud();
         l.BuildHelpers();
-        GameObject blood = new GameObject("Blood");
-        l.action.bloodPrefub = blood;
-        l.enemies = new Foe[]
-        {
-            l.BuildEnemy<AdamEnemyController>("Adam", 4f, blood),
-            l.BuildEnemy<VincentEnemyController>("Vincent", 9f, blood)
-        };
+        l.blood = new GameObject("Blood");
+        l.action.bloodPrefub = l.blood;
+        l.AddEnemy<AdamEnemyController>("Adam", 4f);
+        l.AddEnemy<VincentEnemyController>("Vincent", 9f);
 
         GameObject exitGo = Child(null, "LevelExit", new Vector3(20f, 1f, 0f));
         exitGo.AddComponent<BoxCollider>().isTrigger = true;
@@ -278,7 +276,10 @@ public class Level
         powerBall.ereiki = Inactive(ball);
     }
 
-    Foe BuildEnemy<T>(string name, float x, GameObject blood) where T : Enemies
+    /// <summary>
+    /// An enemy of the given kind on the lane at x, facing left, with its wrapper, parts and canvas.
+    /// </summary>
+    public Foe AddEnemy<T>(string name, float x) where T : Enemies
     {
         Foe f = new Foe();
         GameObject wrapper = new GameObject(name + "Wrapper") { tag = "EnemyWrapper" };
@@ -319,6 +320,7 @@ public class Level
         f.silentKill.enemyGo = f.root;
         f.silentKill.uiButton = silentKillButton;
         f.enemy.silentKill = f.silentKill;
+        enemies.Add(f);
         return f;
     }
 
@@ -350,7 +352,7 @@ public class Level
 
     /// <summary>
     /// Plays an attack clip as the engine would: the clip starts, its events open the hit window, the
-    /// limb swings by the given local offset, comes back and the window closes.
+    /// limb sweeps out by the given local offset over four frames, comes back and the window closes.
     /// </summary>
     public void Strike(Animator anim, string clip, Transform limb, Vector3 swing)
     {
@@ -359,8 +361,11 @@ public class Level
         Run(2);
         anim.gameObject.SendMessage("AnimationInRightPosition");
         Vector3 rest = limb.localPosition;
-        limb.localPosition = rest + swing;
-        Run(3);
+        for (int i = 1; i <= 4; i++)
+        {
+            limb.localPosition = rest + swing * (i / 4f);
+            Run(1);
+        }
         limb.localPosition = rest;
         anim.gameObject.SendMessage("AnimationEnd");
         Run(2);
