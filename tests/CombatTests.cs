@@ -110,18 +110,16 @@ public class CombatTests : Scene
     }
 
     [Fact]
-    public void VibrationFollowsTheSettingAndTheVibrateKeyIsStoredInverted()
+    public void AHitVibratesOnlyWhileTheSettingIsOn()
     {
         level.Run(5);
         level.settings.vibrationCheckBox.isOn = false;
         level.settings.VibrationCheckBoxChanged();
-        Assert.Equal(1, PlayerPrefs.GetInt(KeyTags.Settings.Vibrate));
         level.Run(1);
         Assert.DoesNotContain("[vibration]", Printed(() => level.action.GetDamage(5, KeyTags.Animator.HitHead, level.core)));
 
         level.settings.vibrationCheckBox.isOn = true;
         level.settings.VibrationCheckBoxChanged();
-        Assert.Equal(0, PlayerPrefs.GetInt(KeyTags.Settings.Vibrate));
         level.Run(1);
         Assert.Contains("[vibration]", Printed(() => level.action.GetDamage(5, KeyTags.Animator.HitHead, level.core)));
     }

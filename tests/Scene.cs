@@ -18,6 +18,8 @@ public abstract class Scene
         Values.interactDistance = 1f;
         StoreSFXValue.volume = 0f;
         StoreMusicValue.volume = 0f;
+        Screen.width = 1280;
+        Screen.height = 720;
     }
 
     protected static void Frames(int count)
