@@ -9,7 +9,6 @@ namespace UnityEngine
     public struct AnimationInfo
     {
         public AnimationClip clip;
-        public float weight;
     }
 
     public class Animator : Behaviour
@@ -35,7 +34,7 @@ namespace UnityEngine
         public AnimationInfo[] GetCurrentAnimationClipState(int layerIndex)
         {
             if (current == null) return new AnimationInfo[0];
-            return new AnimationInfo[] { new AnimationInfo { clip = current, weight = 1f } };
+            return new AnimationInfo[] { new AnimationInfo { clip = current } };
         }
     }
 }

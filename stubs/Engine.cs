@@ -17,6 +17,7 @@ namespace UnityEngine
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         static bool loading = true, copying;
         static int frame, nextLevel = int.MinValue;
+        static string nextLevelName;
 
         /// <summary>The objects of the scene, in the order they were made.</summary>
         public static IList<GameObject> Objects { get { return scene.AsReadOnly(); } }
@@ -201,7 +202,7 @@ namespace UnityEngine
         {
             Console.WriteLine("Loading level " + index + (name == "" ? "" : " (" + name + ")"));
             nextLevel = index;
-            Application.loadedLevelName = name;
+            nextLevelName = name;
         }
 
         static void EndOfFrame()
@@ -217,6 +218,7 @@ namespace UnityEngine
                 // The old scene goes, but for what DontDestroyOnLoad keeps; the host builds the new one.
                 foreach (GameObject go in scene.Where(g => g.transform.parent == null && !g.keepOnLoad).ToArray()) DestroyNow(go);
                 Application.loadedLevel = nextLevel;
+                Application.loadedLevelName = nextLevelName;
                 nextLevel = int.MinValue;
                 loading = true;
             }
@@ -284,15 +286,10 @@ namespace UnityEngine
             GameObject copy = new GameObject(source.name) { tag = source.tag, active = source.active };
             map[source] = copy;
             map[source.transform] = copy.transform;
+            copy.transform.parent = parent;
             copy.transform.localPosition = source.transform.localPosition;
             copy.transform.localRotation = source.transform.localRotation;
             copy.transform.localScale = source.transform.localScale;
-            if (parent != null)
-            {
-                copy.transform.parent = parent;
-                copy.transform.localPosition = source.transform.localPosition;
-                copy.transform.localRotation = source.transform.localRotation;
-            }
             foreach (Component c in source.components.Where(c => !(c is Transform)))
             {
                 Component clone = (Component)c.ShallowCopy();

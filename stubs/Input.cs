@@ -12,13 +12,11 @@ namespace UnityEngine
     {
         public Vector2 position;
         public TouchPhase phase;
-        public int fingerId;
 
-        public Touch(Vector2 position, TouchPhase phase, int fingerId = 0)
+        public Touch(Vector2 position, TouchPhase phase)
         {
             this.position = position;
             this.phase = phase;
-            this.fingerId = fingerId;
         }
     }
 

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Force, VelocityChange }
 
     public class Collider : Component
     {
@@ -68,14 +68,7 @@ namespace UnityEngine
         public void AddForce(Vector3 force, ForceMode mode)
         {
             if (isKinematic) return;
-            float dt = Time.fixedDeltaTime;
-            switch (mode)
-            {
-                case ForceMode.Force: velocity += force * (dt / mass); break;
-                case ForceMode.Acceleration: velocity += force * dt; break;
-                case ForceMode.Impulse: velocity += force / mass; break;
-                case ForceMode.VelocityChange: velocity += force; break;
-            }
+            velocity += mode == ForceMode.VelocityChange ? force : force * (Time.fixedDeltaTime / mass);
         }
 
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
@@ -104,9 +97,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
-        public float distance;
-        public Transform transform { get { return collider.transform; } }
     }
 
     public class Collision
@@ -150,7 +140,7 @@ namespace UnityEngine
                 if (t > distance) continue;
                 distance = t;
                 found = true;
-                hitInfo = new RaycastHit { collider = c, point = origin + d * t, distance = t };
+                hitInfo = new RaycastHit { collider = c };
             }
             return found;
         }
@@ -190,7 +180,7 @@ namespace UnityEngine
                         string message = was ? "OnTriggerStay" : "OnTriggerEnter";
                         messages.Add(() => { Send(a, message, b); Send(b, message, a); });
                     }
-                    else if ((a.rigidbody || b.rigidbody) && Solid(a) && Solid(b))
+                    else if (a.rigidbody || b.rigidbody)
                     {
                         now.Add(pair);
                         if (!was) messages.Add(() => { Hit(a, b); Hit(b, a); });
@@ -205,9 +195,6 @@ namespace UnityEngine
             touching = now;
             foreach (System.Action m in messages) m();
         }
-
-        // A character controller takes trigger messages but no collision messages, as in the engine.
-        static bool Solid(Collider c) { return !(c is CharacterController); }
 
         static void Hit(Collider self, Collider other)
         {

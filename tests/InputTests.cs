@@ -89,10 +89,10 @@ public class InputTests : Scene
         Touch(new Vector2(640f, 400f), TouchPhase.Began, 2);
         Assert.False(level.left.isPressed || level.right.isPressed || level.block.isPressed);
 
-        Input.touches = new Touch[] { new Touch(Level.Centre(level.right), TouchPhase.Began, 0), new Touch(new Vector2(640f, 400f), TouchPhase.Stationary, 1) };
+        Input.touches = new Touch[] { new Touch(Level.Centre(level.right), TouchPhase.Began), new Touch(new Vector2(640f, 400f), TouchPhase.Stationary) };
         level.Run(1);
         Assert.True(level.right.isPressed);
-        Input.touches = new Touch[] { new Touch(Level.Centre(level.right), TouchPhase.Stationary, 0), new Touch(new Vector2(640f, 400f), TouchPhase.Ended, 1) };
+        Input.touches = new Touch[] { new Touch(Level.Centre(level.right), TouchPhase.Stationary), new Touch(new Vector2(640f, 400f), TouchPhase.Ended) };
         level.Run(1);
         Assert.False(level.right.isPressed);
     }
@@ -110,7 +110,7 @@ public class InputTests : Scene
         Swipe(new Vector2(600f, 300f), new Vector2(750f, 450f));
         Assert.Equal(1f, level.playerAnim.GetFloat(KeyTags.Animator.HighKickPump));
 
-        Input.touches = new Touch[] { new Touch(new Vector2(100f, 100f), TouchPhase.Stationary, 0), new Touch(new Vector2(900f, 100f), TouchPhase.Stationary, 1) };
+        Input.touches = new Touch[] { new Touch(new Vector2(100f, 100f), TouchPhase.Stationary), new Touch(new Vector2(900f, 100f), TouchPhase.Stationary) };
         level.Run(1);
         Assert.True(level.playerAnim.GetBool("Blok"));
         Input.touches = new Touch[0];
