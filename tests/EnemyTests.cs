@@ -187,7 +187,6 @@ public class EnemyTests : Scene
         GameObject body = new GameObject("Dummy");
         Animator anim = body.AddComponent<Animator>();
         body.AddComponent<RagdollScript>();
-        GameObject.Destroy(adam.root);
         Rigidbody limb = new GameObject("Limb").AddComponent<Rigidbody>();
         limb.transform.parent = body.transform;
         Frames(1);
