@@ -15,7 +15,7 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
-        static bool loading = true, copying;
+        static bool loading = true;
         static int frame, nextLevel = int.MinValue;
         static string nextLevelName;
 
@@ -83,7 +83,7 @@ namespace UnityEngine
 
         internal static void Added(Component c)
         {
-            if (!loading && !copying && c is MonoBehaviour) Wake(c.gameObject);
+            if (!loading && c is MonoBehaviour) Wake(c.gameObject);
         }
 
         // Sends OnEnable or OnDisable when a script's enabled-and-active state really changes.
@@ -263,16 +263,7 @@ namespace UnityEngine
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>();
-            copying = true;
-            GameObject copy;
-            try
-            {
-                copy = Copy(source, null, map);
-            }
-            finally
-            {
-                copying = false;
-            }
+            GameObject copy = Copy(source, null, map);
             foreach (Component c in map.Values.OfType<Component>()) Remap(c, map);
             copy.name = source.name + "(Clone)";
             copy.transform.position = position;
