@@ -4,6 +4,7 @@ public class Ayes : MonoBehaviour {
 
 	public CameraFX camFX;
 	public AmbientSound ambientSound;
+	public AmbientMusic ambientMusic;
 			private RaycastHit hit;
 			private Transform thisTransform;
 			private Transform target;
@@ -29,6 +30,7 @@ public class Ayes : MonoBehaviour {
 						if (Vector3.Distance (thisTransform.position, target.position) < 2) {
 								camFX.ChangeFov (-2f);
 								ambientSound.extreamSituation = true;
+								ambientMusic.extreamSituation = true;
 								return true;
 						} 
 						return false;
@@ -56,6 +58,7 @@ public class Ayes : MonoBehaviour {
 						target = hit.collider.transform;
 						camFX.ChangeFov (-2f);
 						ambientSound.extreamSituation = true;
+						ambientMusic.extreamSituation = true;
 						return;
 						
 						}
@@ -66,6 +69,7 @@ public class Ayes : MonoBehaviour {
 			// With no target the FOV changes by -6, against -2 in danger.
 			camFX.ChangeFov (-6f);
 			ambientSound.extreamSituation = false;
+			ambientMusic.extreamSituation = false;
 			
 			
 	}

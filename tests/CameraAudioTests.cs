@@ -53,6 +53,9 @@ public class CameraAudioTests : Scene
         ayes.ambientSound = eyes.AddComponent<AmbientSound>();
         ayes.ambientSound.regularHeartBeat = Source("Calm");
         ayes.ambientSound.panicHeartBeat = Source("Panic");
+        ayes.ambientMusic = eyes.AddComponent<AmbientMusic>();
+        ayes.ambientMusic.regularMusic = Source("Music");
+        ayes.ambientMusic.actionMusic = Source("ActionMusic");
         adam.root.transform.position = new Vector3(3f, 0f, 0f);
         level.Run(60);
         Assert.True(ayes.ambientSound.extreamSituation);
@@ -65,8 +68,9 @@ public class CameraAudioTests : Scene
     }
 
     [Fact]
-    public void Job16_AmbientMusicAndHeartbeatCrossFadeAndReturnAfterTheWait()
+    public void Job16_DangerAheadCrossFadesMusicAndHeartbeatWhichReturnAfterTheWait()
     {
+        Level level = Level.Build();
         GameObject go = new GameObject("Ambient");
         AmbientMusic music = go.AddComponent<AmbientMusic>();
         music.regularMusic = Source("Calm");
@@ -80,23 +84,35 @@ public class CameraAudioTests : Scene
         heart.panicHeartBeat.volume = 0f;
         heart.musicFadeSpeed = 3f;
         heart.waitTimer = 1f;
+        Ayes ayes = level.player.AddComponent<Ayes>();
+        ayes.camFX = level.cameraFX;
+        ayes.ambientSound = heart;
+        ayes.ambientMusic = music;
         PlayerPrefs.SetFloat(KeyTags.Settings.VolumeMusic, 0.6f);
         PlayerPrefs.SetFloat(KeyTags.Settings.VolumeSfx, 0.8f);
 
-        Frames(1);
-        music.extreamSituation = heart.extreamSituation = true;
-        Frames(180);
+        level.Run(180);
         Assert.Equal(0.6f, music.actionMusic.volume, 2);
         Assert.Equal(0f, music.regularMusic.volume, 2);
         Assert.Equal(0.1f, heart.panicHeartBeat.volume, 2);
 
-        music.extreamSituation = heart.extreamSituation = false;
-        Frames(50);
+        Vector2 left = Level.Centre(level.left);
+        Input.touches = new Touch[] { new Touch(left, TouchPhase.Began) };
+        level.Run(1);
+        Input.touches = new Touch[] { new Touch(left, TouchPhase.Stationary) };
+        for (int i = 0; i < 600 && music.extreamSituation; i++) level.Run(1);
+        Input.touches = new Touch[] { new Touch(left, TouchPhase.Ended) };
+        level.Run(1);
+        Input.touches = new Touch[0];
+        Assert.True(level.player.transform.position.x < 0f);
+        level.Run(50);
         Assert.Equal(0.6f, music.actionMusic.volume, 2);
-        Frames(180);
+        Assert.Equal(0.1f, heart.panicHeartBeat.volume, 2);
+        level.Run(180);
         Assert.Equal(0f, music.actionMusic.volume, 2);
         Assert.Equal(0.8f, music.regularMusic.volume, 2);
         Assert.Equal(0.08f, heart.regularHeartBeat.volume, 2);
+        Assert.Equal(0f, heart.panicHeartBeat.volume, 2);
     }
 
     [Fact]

@@ -191,5 +191,14 @@ public class InputTests : Scene
         level.Run(1);
         Assert.True(level.playerAnim.GetBool(KeyTags.Animator.Down));
         Assert.Equal(level.controller.jumpSpeed, level.controller.moveDirectionFloat.y);
+        Input.SetAxis("Vertical", 0f);
+        float highest = 0f;
+        for (int i = 0; i < 30; i++)
+        {
+            level.Run(1);
+            highest = System.Math.Max(highest, level.player.transform.position.y);
+        }
+        Assert.InRange(highest, 0.3f, 1f);
+        Assert.Equal(0f, level.player.transform.position.y, 3);
     }
 }
