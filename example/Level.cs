@@ -138,7 +138,7 @@ public class Level
         katanaBehavior = katana.AddComponent<KatataBehavior>();
 
         controller.speed = 2f;
-        controller.jumpSpeed = 30f;
+        controller.jumpSpeed = 4f;
         controller.deathZone = 0.3f;
         controller.tiltWait = 0.2f;
         controller.objectWithAnimation = player;

@@ -43,9 +43,8 @@ public class Ayes : MonoBehaviour {
 
 	void FindByRay ()
 	{
-		// The ray starts from localPosition as if it were world space, so it matches only when
-		// this object has no offset parent.
-		localPosition = thisTransform.localPosition;
+		// The ray starts from this object's world position, 0.2 above it.
+		localPosition = thisTransform.position;
 			localPosition.y += 0.2f;
 			direction = transform.TransformDirection (Vector3.forward) * 4;
 			Debug.DrawRay (localPosition, direction);

@@ -64,7 +64,7 @@ public class DamageDetector : MonoBehaviour
         // it hits only once.
         if (tag == "EnergyHit")
         {
-            playerAction.Hited(activeBodyPart);
+            playerAction.Hited(hitedBodyPart);
             enemyController.Harm();
             enemyController.ShowBlood(otherObject.transform);
             enemyController.GetDamage(25, 3, hitedBodyPart);

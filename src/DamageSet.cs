@@ -27,7 +27,7 @@ public class DamageSet : MonoBehaviour {
 			// setWaitTime seconds.
 			if(timer<Time.time){
 				timer = Time.time+setWaitTime;
-				other.GetComponent<Enemies>().GetDamage(5f,4f,strings[Random.Range(0,2)]);
+				other.GetComponent<Enemies>().GetDamage(5f,4f,strings[Random.Range(0,3)]);
 			}
 		}
 	}

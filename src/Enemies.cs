@@ -113,7 +113,7 @@ public class Enemies : MonoBehaviour
         if (enemyCharecterController.isGrounded)
         {
             anim.SetTrigger("Roll");
-            move.y = 28f;
+            move.y = 4.2f;
             if (moveDirection == MoveDirection.right)
             {
                 move.x = 6;
@@ -622,7 +622,7 @@ public class Enemies : MonoBehaviour
     }
     /// <summary>
     /// Applies only while animated. On the ground, x speed from Jump decays by 3 per second toward
-    /// zero; in the air, gravity is taken off y each frame.
+    /// zero and a landing stops the fall; in the air, gravity is taken off y per second.
     /// </summary>
     public virtual void Gravity()
     {
@@ -632,6 +632,10 @@ public class Enemies : MonoBehaviour
             if (enemyCharecterController.isGrounded)
             {
                 anim.applyRootMotion = true;
+                if (move.y < 0)
+                {
+                    move.y = 0;
+                }
 
                 if (moveDirection == MoveDirection.right)
                 {
@@ -660,7 +664,7 @@ public class Enemies : MonoBehaviour
             }
             if (!enemyCharecterController.isGrounded)
             {
-                move.y -= gravity;
+                move.y -= gravity * Time.deltaTime;
             }
             characterController.Move(move * Time.deltaTime);
         }
@@ -705,12 +709,12 @@ public class Enemies : MonoBehaviour
             if (animationInfo[0].clip.name == "body block" || animationInfo[0].clip.name == "Duck")
             {
                 useBlock = true;
-                if (animationInfo[0].clip.name != "body block")
+                if (animationInfo[0].clip.name == "body block")
                 {
                     anim.SetBool("Block", false);
 
                 }
-                if (animationInfo[0].clip.name != "Duck")
+                if (animationInfo[0].clip.name == "Duck")
                 {
                     anim.SetBool("BlockLeg", false);
                 }

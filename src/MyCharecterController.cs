@@ -171,6 +171,8 @@ public	GameObject silentKillBtn;
 		
 		if (player.isGrounded) {
 				anim.applyRootMotion = true;
+				if (moveDirectionFloat.y < 0)
+						moveDirectionFloat.y = 0;
 				if (moveDirection == MoveDirection.right) {
 						if (moveDirectionFloat.x > 0) {
 								moveDirectionFloat.x -= Time.deltaTime * 3;
@@ -186,9 +188,9 @@ public	GameObject silentKillBtn;
 						
 				}
 		}
-		// Gravity subtracts its full value each frame with no deltaTime, and y is never reset on
-		// landing; Jump overwrites y with jumpSpeed.
-		moveDirectionFloat.y -= gravity;
+		// Gravity pulls y down per second and a landing stops the fall; Jump overwrites y with
+		// jumpSpeed.
+		moveDirectionFloat.y -= gravity * Time.deltaTime;
 		player.Move (moveDirectionFloat * Time.deltaTime);
 	}
 	

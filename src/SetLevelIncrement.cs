@@ -5,9 +5,9 @@ public class SetLevelIncrement : MonoBehaviour
     // Use this for initialization
     void Start () 
     {
-        // Saves the level after this one when this level exceeds the stored value; a missing key
+        // Saves the level after this one when this level is at least the stored value; a missing key
         // counts as 0.
-        if (Application.loadedLevel > GetLastPlayedLevel()) {
+        if (Application.loadedLevel >= GetLastPlayedLevel()) {
             PlayerPrefs.SetInt (KeyTags.MainMenu.LastPlayerLevel, Application.loadedLevel + 1);
         }
     }

@@ -40,8 +40,6 @@ public class TouchController : MonoBehaviour
 
                     if (Input.GetTouch(index).phase == TouchPhase.Ended)
                     {
-                        // A touch ending inside the zone also hits the check below, so
-                        // OnTouchEndedAnywhere runs twice for it.
                         OnTouchEndedAnywhere();
                     }
 
@@ -56,9 +54,9 @@ public class TouchController : MonoBehaviour
                     }
                 }
 
-                if (Input.GetTouch(index).phase == TouchPhase.Ended)
+                if (Input.GetTouch(index).phase == TouchPhase.Ended && !GetComponent<GUITexture>().HitTest(Input.GetTouch(index).position))
                 {
-                    OnTouchEndedAnywhere();  // have to call it on all cases because right justistic must know all other touches
+                    OnTouchEndedAnywhere();  // touches ending outside the zone too, because right justistic must know all other touches
                 }
 
                 // While lerper is set the stayed callback fires once per touch every frame,

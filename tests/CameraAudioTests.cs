@@ -65,6 +65,14 @@ public class CameraAudioTests : Scene
         level.Run(60);
         Assert.False(ayes.ambientSound.extreamSituation);
         Assert.InRange(level.cameraFX.zDistance, -6f, -4.5f);
+
+        GameObject rig = new GameObject("Rig");
+        rig.transform.position = new Vector3(20f, 0f, 0f);
+        eyes.transform.parent = rig.transform;
+        eyes.transform.localPosition = new Vector3(0f, 1.3f, 0f);
+        adam.root.transform.position = new Vector3(23f, 0f, 0f);
+        level.Run(60);
+        Assert.True(ayes.ambientSound.extreamSituation);
     }
 
     [Fact]

@@ -125,6 +125,8 @@ public class EnemyTests : Scene
 
         vincent.anim.Play("body block");
         level.Run(1);
+        Assert.False(vincent.anim.GetBool("Block"));
+        Assert.True(vincent.anim.GetBool("BlockLeg"));
         vincent.enemy.GetDamage(30f);
         Assert.Equal(97f, vincent.hp.health);
         vincent.anim.Play("Fight StanceBrawer");
@@ -144,6 +146,14 @@ public class EnemyTests : Scene
         michael.root.transform.position = new Vector3(3f, 5f, 0f);
         level.Run(1);
         Assert.Equal(0f, michael.anim.GetFloat(KeyTags.Enemy.DistanceToPlayer));
+
+        foreach (float step in new[] { Level.Step, 2f * Level.Step })
+        {
+            michael.root.transform.position = new Vector3(3f, 5f, 0f);
+            float fell = 0f;
+            for (; michael.root.transform.position.y > 0f && fell < 3f; fell += step) Engine.Frame(step);
+            Assert.InRange(fell, 0.9f, 1.1f);
+        }
     }
 
     [Fact]

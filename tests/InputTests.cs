@@ -193,7 +193,7 @@ public class InputTests : Scene
         Assert.Equal(level.controller.jumpSpeed, level.controller.moveDirectionFloat.y);
         Input.SetAxis("Vertical", 0f);
         float highest = 0f;
-        for (int i = 0; i < 30; i++)
+        for (int i = 0; i < 60; i++)
         {
             level.Run(1);
             highest = System.Math.Max(highest, level.player.transform.position.y);

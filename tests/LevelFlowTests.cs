@@ -76,6 +76,9 @@ public class LevelFlowTests : Scene
         Assert.Equal(5, Application.loadedLevel);
         Assert.True(music);
         Assert.False(fader);
+        new GameObject("Progress").AddComponent<SetLevelIncrement>();
+        Frames(1);
+        Assert.Equal(6, PlayerPrefs.GetInt(KeyTags.MainMenu.LastPlayerLevel));
     }
 
     [Fact]

@@ -25,6 +25,10 @@ public class MovementTests : Scene
         Assert.True(level.controller.player.isGrounded);
         Assert.Equal(0f, level.player.transform.position.y);
         Assert.Equal(0f, level.player.transform.position.z);
+        level.player.transform.position = new Vector3(-20f, 1f, 0f);
+        level.Run(1);
+        Assert.True(level.player.transform.position.y > 0.9f);
+        level.Run(45);
 
         level.controller.Move(-1f);
         Assert.Equal(270f, level.player.transform.eulerAngles.y, 2);
