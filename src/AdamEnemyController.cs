@@ -48,7 +48,7 @@ public class AdamEnemyController : Enemies
         //HIDE SHOW UI
         if (d > enemyEyes.radius * 2)
         {
-            if (damageDetectorState)
+            if (canvasShown)
             {
                 Debug.Log("once");
                 ShowCanvas(false);
@@ -56,14 +56,14 @@ public class AdamEnemyController : Enemies
         }
         else
         {
-            if (!damageDetectorState)
+            if (!canvasShown)
                 ShowCanvas(true);
 
 
             //What a see
-            if (timer1 < Time.time)
+            if (scanTimer < Time.time)
             {
-                timer1 = Time.time + waitTimer;
+                scanTimer = Time.time + waitTimer;
 
                 Collider[] players = Physics.OverlapSphere(enemyEyes.eyesTransform.position, enemyEyes.radius);
 

@@ -16,7 +16,7 @@ public class Enemies : MonoBehaviour
     /// Next time the overlap-sphere scan may run; spaced by waitTimer so sensing happens about
     /// every 0.4 s, not every frame.
     /// </summary>
-    protected float timer1;
+    protected float scanTimer;
     [HideInInspector]
     public MyCharecterController playerCharController;
     CharacterController characterController;
@@ -64,7 +64,7 @@ public class Enemies : MonoBehaviour
     /// Tracks the current canvas visibility so ShowCanvas only calls SetActive when the value
     /// changes; starts true so the first ShowCanvas(false) in Aweker actually hides it.
     /// </summary>
-    protected bool damageDetectorState = true;
+    protected bool canvasShown = true;
     public SilentKill silentKill;
     /// <summary>
     /// Setup order matters: references are cached first because Direction, ShowCanvas and
@@ -98,10 +98,10 @@ public class Enemies : MonoBehaviour
     /// </summary>
     public virtual void ShowCanvas(bool value)
     {
-        if (damageDetectorState != value)
+        if (canvasShown != value)
         {
             canvasGo.SetActive(value: value);
-            damageDetectorState = value;
+            canvasShown = value;
         }
     }
     /// <summary>
@@ -158,7 +158,7 @@ public class Enemies : MonoBehaviour
 
         if (distance > enemyEyes.radius * 2)
         {
-            if (damageDetectorState)
+            if (canvasShown)
             {
                 Debug.Log("once");
                 ShowCanvas(false);
@@ -167,15 +167,15 @@ public class Enemies : MonoBehaviour
         else
         {
 
-            if (!damageDetectorState)
+            if (!canvasShown)
             {
                 ShowCanvas(true);
             }
 
 
-            if (timer1 < Time.time)
+            if (scanTimer < Time.time)
             {
-                timer1 = Time.time + waitTimer;
+                scanTimer = Time.time + waitTimer;
 
 
                 cols = Physics.OverlapSphere(enemyEyes.eyesTransform.position, enemyEyes.radius);

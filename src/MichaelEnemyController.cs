@@ -63,7 +63,7 @@ public class MichaelEnemyController : Enemies
 
         if (distance > enemyEyes.radius * 2)
         {
-            if (damageDetectorState)
+            if (canvasShown)
             {
                 Debug.Log("once");
                 ShowCanvas(false);
@@ -72,7 +72,7 @@ public class MichaelEnemyController : Enemies
         else
         {
 
-            if (!damageDetectorState)
+            if (!canvasShown)
             {
                 ShowCanvas(true);
             }

@@ -55,19 +55,19 @@ public class VincentEnemyController : Enemies
 		// The health canvas shows only while the player is within twice the eye radius, and it
 		// toggles only on a state change.
 		if (distance > enemyEyes.radius*2) {
-			if(damageDetectorState){
+			if(canvasShown){
 			Debug.Log("once");
 				ShowCanvas(false);
 			}
 		} else {
-			if(!damageDetectorState){
+			if(!canvasShown){
 				ShowCanvas(true);
 			}
 	
 		// The sensing sweep runs once every waitTimer seconds, not every frame, which keeps
 		// OverlapSphere calls down.
-		if (timer1 < Time.time) {
-						timer1 = Time.time + waitTimer;
+		if (scanTimer < Time.time) {
+						scanTimer = Time.time + waitTimer;
 						Collider[] c = Physics.OverlapSphere (enemyEyes.eyesTransform.position, enemyEyes.radius);
 						if (enemyEyes.OnEyeStay (c) || !enemyEyes.OnEyeExit ()) {
 										isSawPlayer = true;
