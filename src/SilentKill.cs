@@ -42,9 +42,9 @@ public class SilentKill : MonoBehaviour
 	public GameObject uiButton;
 	
 	/// <summary>
-	/// The cli.
+	/// The SkriptIt of the prompt button.
 	/// </summary>
-	private SkriptIt cli;
+	private SkriptIt skriptIt;
 	
 	/// <summary>
 	/// The player anim.
@@ -150,18 +150,18 @@ public class SilentKill : MonoBehaviour
 			this.timer = Time.time + this.waitTimer;
 			this.exit = false;
 	    	this.uiButton.SetActive(true);
-			// The SkriptIt lookup is cached and cleared at the end of Foo, so the next trigger
+			// The SkriptIt lookup is cached and cleared at the end of Takedown, so the next trigger
 			// fetches it again.
-			if(cli == null)
+			if(skriptIt == null)
 			{
-				this.cli = this.uiButton.GetComponent<SkriptIt>();
+				this.skriptIt = this.uiButton.GetComponent<SkriptIt>();
 			}
 
-			if(this.cli.allowAction)
+			if(this.skriptIt.allowAction)
 			{
 		       	// Started by name so the string must match the coroutine method; OnTriggerStay can
-		       	// fire again before once is set inside Foo.
-		       	StartCoroutine("Foo", c);
+		       	// fire again before once is set inside Takedown.
+		       	StartCoroutine("Takedown", c);
 			}
         }
     }
@@ -174,7 +174,7 @@ public class SilentKill : MonoBehaviour
 		}
 	} 
 	
-	IEnumerator Foo (Collider o)
+	IEnumerator Takedown (Collider o)
      {
 		// Setup order: UI, prompt and projector off, once set, then the player is turned, frozen
 		// and aligned before the enemy is switched to its silent death.
@@ -214,9 +214,9 @@ public class SilentKill : MonoBehaviour
 		}
 
 		DeactivatePlayer(o, true);
-		this.cli.RestoreValues();
+		this.skriptIt.RestoreValues();
 		this.setControllerVisibility.Restart();
-		this.cli = null;
+		this.skriptIt = null;
      }
 	
 	private void RotatePlayerToRightDirection(Collider other)

@@ -13,10 +13,10 @@ public class Testttt : MonoBehaviour
 	void OnEnable()
 	{
 			
-		StartCoroutine(Foo());
+		StartCoroutine(ResumeLater());
     }
 
-	IEnumerator Foo ()
+	IEnumerator ResumeLater ()
 	{
         yield return new WaitForSeconds(0.5f);
         pm.Resume();
