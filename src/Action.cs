@@ -35,7 +35,7 @@ public class Action : MonoBehaviour
 
 	private float startHeadRadiusCollider;
 	private Vector3 startKatanaColliderSize;
-	private Vector3 t = Vector3.zero;
+	private Vector3 lowAirKickStart = Vector3.zero;
 	public string activeBodyPart;
 	private string isSpecial;
 	public bool isAlive = true;
@@ -185,11 +185,11 @@ void Awake()
 		// began, so the kick hangs in the air.
 		if (animState [0].clip.name == "LowAir") {
 			Vector3 p =  myCharController.transform.position;
-			p.y = t.y;
+			p.y = lowAirKickStart.y;
 			myCharController.transform.position = p;
 				}
 		if (animState.Length > 0 && animState [0].clip.name == "JumpLong" && Input.GetButtonDown ("Fire1")) {
-						t = bip.transform.position;
+						lowAirKickStart = bip.transform.position;
 						anim.Play ("LowAir");
 						Debug.Log ("LowAirKick");
 				}

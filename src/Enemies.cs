@@ -309,8 +309,8 @@ public class Enemies : MonoBehaviour
     public virtual MoveDirection Direction()
     {
         Vector3 euler = transform.eulerAngles;
-        float t = transform.eulerAngles.y;
-        if (t > 0 && t < 140)
+        float angle = transform.eulerAngles.y;
+        if (angle > 0 && angle < 140)
         {
             if (moveDirection != MoveDirection.right)
             {

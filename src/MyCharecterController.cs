@@ -38,7 +38,7 @@ public class MyCharecterController : MonoBehaviour
 		private float timer;
 		private float jumpTimer;
 		private Transform thisTransform;
-		private AnimationInfo[] a;
+		private AnimationInfo[] animInfo;
 		public GUIText guiXspeed;
 		public GameObject go;
 		public Transform sliderPointer;
@@ -64,7 +64,7 @@ public	GameObject silentKillBtn;
 				thisTransform = GetComponent <Transform>();
 				anim = objectWithAnimation.GetComponent <Animator>();
 				action = GetComponent <Action>();
-				a = anim.GetCurrentAnimationClipState (0);
+				animInfo = anim.GetCurrentAnimationClipState (0);
 				// Ragdoll rigidbodies start with gravity off; Death turns it on so the body falls.
 				SetAllRigidBodys (false);
 		}
@@ -156,12 +156,12 @@ public	GameObject silentKillBtn;
 	{
 			
 
-		a = anim.GetCurrentAnimationClipState (0);
-			if (a == null)
+		animInfo = anim.GetCurrentAnimationClipState (0);
+			if (animInfo == null)
 				return false;
-			if (a.Length < 1)
+			if (animInfo.Length < 1)
 					return false;
-			if (Punches (a [0].clip.name))
+			if (Punches (animInfo [0].clip.name))
 					return true;
 			return false;
 
