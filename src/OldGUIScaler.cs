@@ -16,7 +16,7 @@ public class OldGUIScaler : MonoBehaviour
     /// </summary>
     void SetScale()
     {
-        widthHeightRatio = (float)Screen.width / (float)Screen.height;
+        widthHeightRatio = (float)Screen.width / Screen.height;
         myTrans.localScale = new Vector3(scaleOnRatio1.x, widthHeightRatio * scaleOnRatio1.y, 1);
     }
 }

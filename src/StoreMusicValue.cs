@@ -14,22 +14,19 @@ public class StoreMusicValue : MonoBehaviour
 
     void Awake()
     {
-        float f1 = GetValue();
-        s.value = f1;
-        float f2 = f1;
+        float storedVolume = GetValue();
+        s.value = storedVolume;
 
-        audioSource.volume = f2;
-        volume = f2;
+        audioSource.volume = storedVolume;
+        volume = storedVolume;
     }
 
     public void Changed()
     {
         PlayerPrefs.SetFloat(KeyTags.Settings.VolumeMusic, s.value);
 
-        float f2 = s.value;
-
-        audioSource.volume = f2;
-        volume = f2;
+        audioSource.volume = s.value;
+        volume = s.value;
     }
 
     public static float GetValue()

@@ -14,22 +14,19 @@ public class StoreSFXValue : MonoBehaviour
 
     void Awake()
     {
-        float f1 = GetValue();
-        slider.value = f1;
-        float f2 = f1;
+        float storedVolume = GetValue();
+        slider.value = storedVolume;
 
-        audioSource.volume = f2;
-        volume = f2;
+        audioSource.volume = storedVolume;
+        volume = storedVolume;
     }
 
     public void Changed()
     {
         PlayerPrefs.SetFloat(KeyTags.Settings.VolumeSfx, slider.value);
 
-        float f2 = slider.value;
-
-        audioSource.volume = f2;
-        volume = f2;
+        audioSource.volume = slider.value;
+        volume = slider.value;
     }
 
     public static float GetValue()
