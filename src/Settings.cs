@@ -86,7 +86,7 @@ public class Settings : MonoBehaviour
     {
         // A missing key reads as on, so vibration defaults to enabled.
         if (PlayerPrefs.HasKey(KeyTags.Settings.Vibrate))
-            return PlayerPrefs.GetInt(KeyTags.Settings.Vibrate) == 0 ? true : false;
+            return PlayerPrefs.GetInt(KeyTags.Settings.Vibrate) == 0;
         else
             return true;
     }
@@ -143,8 +143,8 @@ public class Settings : MonoBehaviour
     {
         // The slider value is cut to a whole quality level; it only takes effect when
         // SetQualityGPU is called.
-        int layerIndex = (int)qualitySlider.value;
-        PlayerPrefs.SetInt(KeyTags.Settings.QualityGPU, layerIndex);
+        int qualityLevel = (int)qualitySlider.value;
+        PlayerPrefs.SetInt(KeyTags.Settings.QualityGPU, qualityLevel);
     }
 
     void SetQualitySlider()
