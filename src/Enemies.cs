@@ -100,7 +100,7 @@ public class Enemies : MonoBehaviour
     {
         if (canvasShown != value)
         {
-            canvasGo.SetActive(value: value);
+            canvasGo.SetActive(value);
             canvasShown = value;
         }
     }
@@ -199,7 +199,7 @@ public class Enemies : MonoBehaviour
                     anim.SetFloat(KeyTags.Enemy.DistanceToPlayer, 0f);
                     // Drops the near flag only after the memory window has expired for an enemy
                     // that had already seen the player.
-                    if (isSawPlayer && (enemyEyes.OnEyeExit()))
+                    if (isSawPlayer && enemyEyes.OnEyeExit())
                     {
                         anim.SetBool(KeyTags.Enemy.PlayerNear, false);
 
@@ -523,8 +523,6 @@ public class Enemies : MonoBehaviour
         }
 
         thisTransform.position = a;
-        return;
-
     }
     public virtual bool IsPlayerNear()
     {
@@ -685,7 +683,7 @@ public class Enemies : MonoBehaviour
                 {
                     anim.SetBool("Block", true);
                 }
-                if ((activeBodyPlayerPart == "Foot"))
+                if (activeBodyPlayerPart == "Foot")
                 {
                     anim.SetBool("BlockLeg", true);
                 }

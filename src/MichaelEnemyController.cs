@@ -94,7 +94,7 @@ public class MichaelEnemyController : Enemies
             else
             {
                 anim.SetFloat(KeyTags.Enemy.DistanceToPlayer, 0f);
-                if (isSawPlayer && (enemyEyes.OnEyeExit()))
+                if (isSawPlayer && enemyEyes.OnEyeExit())
                 {
                     anim.SetBool(KeyTags.Enemy.PlayerNear, false);
 

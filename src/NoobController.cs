@@ -129,7 +129,7 @@ public class NoobController : MonoBehaviour
         if (c.tag == KeyTags.Enemy.IsEnemy)
         {
             Debug.Log("Noob: I see you");
-            float distance = (Vector3.Distance(thisTransform.position, c.transform.position));
+            float distance = Vector3.Distance(thisTransform.position, c.transform.position);
             anim.SetBool("EnemyIsNear", true);
             anim.SetFloat("Distance", distance);
         }
