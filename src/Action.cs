@@ -37,7 +37,7 @@ public class Action : MonoBehaviour
 	private Vector3 startKatanaColliderSize;
 	private Vector3 lowAirKickStart = Vector3.zero;
 	public string activeBodyPart;
-	private string isSpecial;
+	private string specialHit;
 	public bool isAlive = true;
 	private bool vibrate;
 	 public KatataBehavior katana; 
@@ -124,7 +124,7 @@ void Awake()
 						return;
 		// The three special checks index animState[0] with no length check of their own; they rely
 		// on the guard above.
-		isSpecial = special.ExternalUpdate (animState [0].clip.name);
+		specialHit = special.ExternalUpdate (animState [0].clip.name);
 		SpecialRoundKick ();
 		SpecialHeadButt ();
 		SpecialSwordAttack ();

@@ -8,7 +8,7 @@ public class Ayes : MonoBehaviour {
 			private RaycastHit hit;
 			private Transform thisTransform;
 			private Transform target;
-			private Vector3 localPosition;
+			private Vector3 rayOrigin;
 			private Vector3 direction;
 	void Start () {
 		thisTransform = GetComponent <Transform>();
@@ -44,11 +44,11 @@ public class Ayes : MonoBehaviour {
 	void FindByRay ()
 	{
 		// The ray starts from this object's world position, 0.2 above it.
-		localPosition = thisTransform.position;
-			localPosition.y += 0.2f;
+		rayOrigin = thisTransform.position;
+			rayOrigin.y += 0.2f;
 			direction = transform.TransformDirection (Vector3.forward) * 4;
-			Debug.DrawRay (localPosition, direction);
-			if (Physics.Raycast (localPosition, direction, out hit, 4)) {
+			Debug.DrawRay (rayOrigin, direction);
+			if (Physics.Raycast (rayOrigin, direction, out hit, 4)) {
 			if (hit.collider != null) {
 				// Only objects tagged Enemy or Cube count as danger; any other hit falls through
 				// to the calm state below.

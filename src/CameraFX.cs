@@ -150,11 +150,11 @@ public class CameraFX : MonoBehaviour {
         return Quaternion.Lerp(camTransform.rotation, startRotation, 10 * Time.deltaTime);
     }
 
-    internal void ChangeFov(float i)
+    internal void ChangeFov(float targetDistance)
     {
-        // Moves zDistance toward i by a deltaTime fraction per call, so it must be called every
-        // frame to get close.
-        zDistance = Mathf.Lerp(zDistance, i, Time.deltaTime);
+        // Moves zDistance toward targetDistance by a deltaTime fraction per call, so it must be
+        // called every frame to get close.
+        zDistance = Mathf.Lerp(zDistance, targetDistance, Time.deltaTime);
     }
 
     public void ChangeRotationAngle(MoveDirection dir)

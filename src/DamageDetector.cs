@@ -132,13 +132,13 @@ public class DamageDetector : MonoBehaviour
         AddForce(Physics.OverlapSphere(otherObjectPosition, 0.5f), otherObjectPosition);
     }
 
-    private void EnemyHit(string t, string activeBodyPart, Collision other)
+    private void EnemyHit(string tag, string activeBodyPart, Collision other)
     {
         // Enemy blows only land while its own animation window is open.
         if (!enemyController.animationInteraktListner.rightValue)
             return;
 
-        if (t == "Player")
+        if (tag == "Player")
         {
             if (activeBodyPart == "Foot")
             {
@@ -155,7 +155,7 @@ public class DamageDetector : MonoBehaviour
             }
         }
 
-        if (t == KeyTags.Base.Body)
+        if (tag == KeyTags.Base.Body)
         {
             if (activeBodyPart == "Foot")
             {
